@@ -292,6 +292,7 @@ public static class Game
 		gc.kills = Label(canvas, "Kills");
 
 		gc.CamBoy = Obj("CamBoy", null, false);
+		gc.CamBoy.transform.position = new Vector3(2, 3, 2);
 		gc.CamBoy.AddComponent<Camera>();
 		gc.CamBoy.AddComponent<CamControl>();
 		Obj("ArrowFollow", null, true, "ArrowFollow").AddComponent<Camera>().enabled = false;
