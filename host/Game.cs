@@ -24,6 +24,7 @@ public static class Game
 	static void Main()
 	{
 		Start();
+		Console.WriteLine("MainScene is open. Commands: press, send, slider, key, click, drag, wait, show, prefs (see README.md).");
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
@@ -128,15 +129,20 @@ public static class Game
 			if (g.GetComponent<Camera>() is Camera camera && camera.enabled)
 				lines.Add("camera " + g.name);
 			if (g.tag == "Player")
-				lines.Add("archer " + g.name);
+				lines.Add("archer " + g.name + " aim yaw " + Degrees(g.transform.localEulerAngles.y) + " pitch " + Degrees(g.transform.localEulerAngles.x));
 		}
 		lines.AddRange(GUI.labels.Select(l => "gui \"" + l.text + "\" alpha " + l.color.a.ToString("F2", CultureInfo.InvariantCulture)));
 		var player = GameObject.FindGameObjectWithTag("Player");
 		if (player != null)
 			foreach (var e in GameObject.FindGameObjectsWithTag("enemy"))
-				lines.Add("enemy " + e.name + " " + Vector3.Distance(e.transform.position, player.transform.position).ToString("F1", CultureInfo.InvariantCulture) + " m");
+			{
+				Vector3 toward = e.transform.position - player.transform.position;
+				lines.Add("enemy " + e.name + " " + toward.magnitude.ToString("F1", CultureInfo.InvariantCulture) + " m at yaw " + Degrees(MathF.Atan2(toward.x, toward.z) * 180 / MathF.PI));
+			}
 		return string.Join("\n", lines);
 	}
+
+	static string Degrees(float angle) => ((angle % 360 + 360) % 360).ToString("F0", CultureInfo.InvariantCulture);
 
 	static GameObject Obj(string name, GameObject parent, bool active = true, string tag = "Untagged")
 	{
