@@ -28,7 +28,15 @@ public static class Game
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
-			string output = Do(line);
+			string output;
+			try
+			{
+				output = Do(line);
+			}
+			catch (Exception)
+			{
+				output = "cannot do: " + line;
+			}
 			if (output.Length > 0)
 				Console.WriteLine(output);
 		}
@@ -74,9 +82,10 @@ public static class Game
 				Touch(F(1) + F(3), F(2) + F(4), 0, 0, TouchPhase.Ended);
 				return "";
 			case "key":
-				Engine.keysDown.Add(Enum.Parse<KeyCode>(w[1], true));
+				var key = Enum.Parse<KeyCode>(w[1], true);
+				Engine.keysDown.Add(key);
 				Engine.Frame();
-				Engine.keysUp.Add(Enum.Parse<KeyCode>(w[1], true));
+				Engine.keysUp.Add(key);
 				break;
 			case "click":
 				Engine.mouseDown[int.Parse(w[1])] = true;
