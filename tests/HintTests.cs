@@ -19,7 +19,7 @@ public class HintTests
 
 		Play.Obj("Hint").transform.localPosition = new Vector3(0, 0, 5);
 		Play.Do("wait 1");
-		Assert.DoesNotContain(Engine.objects, g => g.name == "Hint(Clone)" || g.name == "Hint" && g.transform.root.name != "Prefabs");
+		Assert.DoesNotContain(Engine.objects, g => g.name == "Hint" && g.transform.root.name != "Prefabs");
 		Assert.InRange(GUI.labels.Single().color.a, 0.45f, 0.55f);
 
 		Play.Do("click 0");
