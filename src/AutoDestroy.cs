@@ -99,7 +99,7 @@ public class AutoDestroy : MonoBehaviour {
 				if( hit.collider.gameObject.GetComponent<Rigidbody>())//if still have rigid body explode
 	           		{//Spawn Blood Particle On Non enemy hit
 						
-						Instantiate(BloodParticle, new Vector3(point_des.x, point_des.y - 1, point_des.z), Quaternion.identity);
+						Instantiate(BloodParticle, new Vector3(hit.point.x, hit.point.y - 1, hit.point.z), Quaternion.identity);
                     	Vector3 forward = transform.TransformDirection(Vector3.forward);
 	              		hit.rigidbody.AddForceAtPosition(forward * 8000, hit.point); 
 	           		}

@@ -322,9 +322,8 @@ public class GameController : MonoBehaviour
         if ( SoundVal == 0 && !GetComponent<AudioSource>().isPlaying)
         GetComponent<AudioSource>().PlayOneShot(ZombiehitSound, 1.5f);
         
-        // Once hitCount reaches the target, every further kill before the freeze starts another
-        // Nextmission coroutine.
-        if (hitCount >= Enemytarget && !islose)
+        // Only the kill that reaches the target starts Nextmission; isWon is set as it starts.
+        if (hitCount >= Enemytarget && !islose && !isWon)
         {
             StartCoroutine(Nextmission());
         }

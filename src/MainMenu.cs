@@ -112,6 +112,7 @@ public class MainMenu : MonoBehaviour {
 		if(admob==null)
 		  {
 			   admob = GameObject.Find("ads");
+			   if(admob != null)
 			   admob.SendMessage("ShowBanner");
 		  }
 

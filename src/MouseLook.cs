@@ -73,10 +73,9 @@ public class MouseLook : MonoBehaviour {
         if (GetComponent<Rigidbody>())
             GetComponent<Rigidbody>().freezeRotation = true;
 
-        // Overwrites the Inspector sensitivity; a missing key gives 0, which makes the drag
-        // rotation do nothing.
-        sensitivityX =  PlayerPrefs.GetFloat("senstivityValue");
-        sensitivityY =  PlayerPrefs.GetFloat("senstivityValue");
+        // The saved sensitivity replaces the current one; with no key saved the current one stays.
+        sensitivityX =  PlayerPrefs.GetFloat("senstivityValue", sensitivityX);
+        sensitivityY =  PlayerPrefs.GetFloat("senstivityValue", sensitivityY);
 	}
     void MouseLookFps()
     {

@@ -288,9 +288,9 @@ public class ishtehaar : MonoBehaviour {
 
 	void onInterstitialEvent(string eventName, string msg) {
 		Debug.Log("handler onAdmobEvent---" + eventName + "   " + msg);
-		// A fresh ad is requested only after a close, so isInterstitialReady stays false until
-		// that load finishes.
-		if (eventName == AdmobEvent.onAdClosed) {
+		// A fresh ad is requested after a close or a failed load, so isInterstitialReady stays
+		// false until that load finishes.
+		if (eventName == AdmobEvent.onAdClosed || eventName == AdmobEvent.onAdFailedToLoad) {
 			ad.loadInterstitial();
 		}
 	}
@@ -301,8 +301,8 @@ public class ishtehaar : MonoBehaviour {
 		
 	void onRewardedVideoEvent (string eventName, string msg){
 		Debug.Log("handler onRewardedVideoEvent---" + eventName + "  rewarded: " + msg);
-		// The rewarded video is reloaded only after a reward is granted.
-		if (eventName == AdmobEvent.onRewarded) {
+		// The rewarded video is reloaded after it closes, rewarded or not, or fails to load.
+		if (eventName == AdmobEvent.onAdClosed || eventName == AdmobEvent.onAdFailedToLoad) {
 			ad.loadRewardedVideo(rewardedvideo_id);
 		}
 	}

@@ -1,6 +1,7 @@
 // Stand-ins for the ad SDKs the game calls: AdMob's plug-in (admob), Heyzap, Audience Network's
 // InterstitialAd and Unity Ads (UnityEngine.Advertisements). No ad is fetched or shown: each logs
 // what it would show. Each has one static switch, fill, that says whether its network has ads.
+// AdMob reports a failed load on the next frame, as its callbacks arrive after the request.
 using System;
 using UnityEngine;
 
@@ -10,6 +11,7 @@ namespace admob
 
 	public static class AdmobEvent
 	{
+		public const string onAdFailedToLoad = "onAdFailedToLoad";
 		public const string onAdClosed = "onAdClosed";
 		public const string onRewarded = "onRewarded";
 	}
@@ -29,7 +31,12 @@ namespace admob
 		public void showBannerRelative(AdSize size, AdPosition position, int marginY, string instanceName) =>
 			Debug.Log("AdMob banner " + instanceName + " " + size + " " + position);
 		public void removeBanner(string instanceName) => Debug.Log("AdMob banner " + instanceName + " removed");
-		public void loadInterstitial() => interstitialReady = fill;
+		public void loadInterstitial()
+		{
+			interstitialReady = fill;
+			if (!fill)
+				Engine.later.Add(() => interstitialEventHandler?.Invoke(AdmobEvent.onAdFailedToLoad, "No fill"));
+		}
 		public bool isInterstitialReady() => interstitialReady;
 		public void showInterstitial()
 		{
@@ -37,13 +44,19 @@ namespace admob
 			Debug.Log("AdMob interstitial shown");
 			interstitialEventHandler?.Invoke(AdmobEvent.onAdClosed, string.Empty);
 		}
-		public void loadRewardedVideo(string id) => rewardedVideoReady = fill;
+		public void loadRewardedVideo(string id)
+		{
+			rewardedVideoReady = fill;
+			if (!fill)
+				Engine.later.Add(() => rewardedVideoEventHandler?.Invoke(AdmobEvent.onAdFailedToLoad, "No fill"));
+		}
 		public bool isRewardedVideoReady() => rewardedVideoReady;
 		public void showRewardedVideo()
 		{
 			rewardedVideoReady = false;
 			Debug.Log("AdMob rewarded video shown");
 			rewardedVideoEventHandler?.Invoke(AdmobEvent.onRewarded, string.Empty);
+			rewardedVideoEventHandler?.Invoke(AdmobEvent.onAdClosed, string.Empty);
 		}
 	}
 }

@@ -96,6 +96,11 @@ public class AdsTests
 		Play.Do("send ads showAdmobRewardVideo");
 		Assert.Equal(1, Play.Logged("AdMob rewarded video shown"));
 		Assert.True(ads.ad.isRewardedVideoReady());
+		admob.Admob.fill = false;
+		Play.Do("send ads showAdmobRewardVideo", "wait 0.1");
+		admob.Admob.fill = true;
+		Play.Do("wait 0.1", "send ads showAdmobRewardVideo");
+		Assert.Equal(3, Play.Logged("AdMob rewarded video shown"));
 	}
 
 	[Fact]
@@ -120,6 +125,12 @@ public class AdsTests
 		Assert.Equal(2, Play.Logged("AdMob interstitial shown"));
 		Play.Do("send ads ShowInterstitialPause", "wait 2.1");
 		Assert.Equal(3, Play.Logged("AdMob interstitial shown"));
+		admob.Admob.fill = false;
+		Play.Do("send ads ShowInterstitialPause", "send ads ShowInterstitialPause", "send ads ShowInterstitialPause", "wait 2.1");
+		Assert.Equal(4, Play.Logged("AdMob interstitial shown"));
+		admob.Admob.fill = true;
+		Play.Do("wait 0.1", "send ads ShowInterstitialPause", "send ads ShowInterstitialPause", "send ads ShowInterstitialPause", "wait 2.1");
+		Assert.Equal(5, Play.Logged("AdMob interstitial shown"));
 	}
 
 	[Fact]

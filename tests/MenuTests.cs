@@ -52,6 +52,9 @@ public class MenuTests
 		Assert.False(Play.Shown("Panel_Selection"));
 		Play.Do("press Back_btn");
 		Assert.True(Play.Shown("Panel_Selection") && !Play.Shown("kachujin"));
+		Object.Destroy(Play.Obj("ads"));
+		Play.Do("press Rotate_Right", "wait 2");
+		Assert.Equal(270, Play.Obj("Character_Container").transform.localEulerAngles.y, 0);
 	}
 
 	[Fact]

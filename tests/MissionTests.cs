@@ -107,6 +107,7 @@ public class MissionTests
 		Play.Do("wait 0.6", "press Hit1", "wait 0.5");
 		Assert.Equal(2, controller.hitCount);
 		Assert.True(near.GetComponent<Rigidbody>().force.magnitude > push);
+		Assert.True(Vector3.Distance(Play.Obj("Blood(Clone)").transform.position + Vector3.up, near.transform.position) < 1);
 
 		Play.Do("drag 300 400 0 0 2", "wait 0.6", "press Hit1", "wait 0.1");
 		var miss = Engine.objects.Last(g => g.name == "Arrow(Clone)");
