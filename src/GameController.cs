@@ -543,7 +543,7 @@ public class GameController : MonoBehaviour
         int Arc_num = PlayerPrefs.GetInt("ArcherVal");
         if (Arc_num == 0)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "arissa";
             Debug.Log(GenArcher.name);
@@ -552,7 +552,7 @@ public class GameController : MonoBehaviour
         }
         else if (Arc_num == 1)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "adnan prefeb";
             Debug.Log(GenArcher.name);
@@ -561,7 +561,7 @@ public class GameController : MonoBehaviour
         }
         else if (Arc_num == 2)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "erica archer";
             Debug.Log(GenArcher.name);
@@ -570,7 +570,7 @@ public class GameController : MonoBehaviour
         }
         else if (Arc_num == 3)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "kachujin";
             Debug.Log(GenArcher.name);
@@ -579,7 +579,7 @@ public class GameController : MonoBehaviour
         }
         else if (Arc_num == 4)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "Ao3";
             Debug.Log(GenArcher.name);
@@ -588,7 +588,7 @@ public class GameController : MonoBehaviour
         }
         else if (Arc_num == 5)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "GameModel/girl archer";
             Debug.Log(GenArcher.name);
@@ -597,7 +597,7 @@ public class GameController : MonoBehaviour
         }
         else if (Arc_num == 6)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "boy archer";
             Debug.Log(GenArcher.name);
@@ -606,7 +606,7 @@ public class GameController : MonoBehaviour
         }
         else if (Arc_num == 7)
         {
-            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation) as GameObject;
+            GenArcher = Instantiate(characters_list[Arc_num], ArchersPoint_List[missionVal].transform.position, ArchersPoint_List[missionVal].transform.rotation);
             GenArcher.transform.parent = MissionArray[missionVal].transform;
             GenArcher.name = "basic_bandit";
             Debug.Log(GenArcher.name);

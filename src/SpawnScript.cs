@@ -18,7 +18,7 @@ public class SpawnScript : MonoBehaviour {
 
 	public void Throw_Arrow()
 	{
-		GameObject arrow_ = Instantiate(arrow, bow.position, cam.rotation) as GameObject;
+		GameObject arrow_ = Instantiate(arrow, bow.position, cam.rotation);
 		RaycastHit hit;
 		// The arrow is handed what the aim hits; with no hit it flies on until it is destroyed.
 		if (Physics.Raycast(cam.position, cam.forward, out hit))

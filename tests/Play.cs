@@ -38,6 +38,6 @@ static class Play
 	public static GameObject ZombieAhead(float distance)
 	{
 		var archer = GameObject.FindGameObjectWithTag("Player").transform;
-		return (GameObject)Object.Instantiate(Obj("Zombie"), archer.position + archer.forward * distance, Quaternion.identity);
+		return Object.Instantiate(Obj("Zombie"), archer.position + archer.forward * distance, Quaternion.identity);
 	}
 }
