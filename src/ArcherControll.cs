@@ -82,7 +82,7 @@ public class ArcherControll : MonoBehaviour {
 		Follow_ = true;
 		cam_follow.GetComponent<Camera> ().enabled = true;
 		cam.GetComponent<Camera> ().enabled = false;
-		Controller.hitSpwan ();
+		Controller.HideFireButton ();
 		
 		Time.timeScale = 0.8f;
 		// WaitForSeconds follows scaled time, so at 0.8 the follow view lasts about five real
@@ -93,7 +93,7 @@ public class ArcherControll : MonoBehaviour {
 		cam_follow.GetComponent<Camera> ().enabled = false;
 		cam.GetComponent<Camera> ().enabled = true;
 
-		Controller.hitSpwan12 ();
+		Controller.ShowFireButton ();
 		Follow_=false;
 	}
 	public void FollowEffect()

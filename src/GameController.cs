@@ -180,11 +180,11 @@ public class GameController : MonoBehaviour
             }
         }
     }
-    public void hitSpwan()
+    public void HideFireButton()
     {
         HitVal.gameObject.SetActive(false);
     }
-    public void hitSpwan12()
+    public void ShowFireButton()
     {
         HitVal.gameObject.SetActive(true);
     }
@@ -290,7 +290,7 @@ public class GameController : MonoBehaviour
     {
         if (!isWon)
         {
-            StartCoroutine(Wait1());
+            StartCoroutine(GameOver());
             islose = true;
         }
     }
@@ -298,7 +298,7 @@ public class GameController : MonoBehaviour
     /// Swaps the archer camera for CamBoy first, then one frame-delay later points it at the
     /// archer; the panel appears after another second of real play time before time is frozen.
     /// </summary>
-    public IEnumerator Wait1()
+    public IEnumerator GameOver()
     {
         yield return new WaitForSeconds(.1f);
         BoyValO.gameObject.SetActive(false);
