@@ -17,14 +17,12 @@ public class ArcherControll : MonoBehaviour {
 	public GameObject BloodParticleObj;
 
 	public GameController Controller;
-	GameObject controler;
 	private bool gameOver;
 	void Start()
 	{
 		// Each "Arm" trigger costs one point, so twenty hits end the game.
 		playerPower = 20;
-		controler = GameObject.Find ("Controller");
-		Controller = controler.GetComponent<GameController> ();
+		Controller = GameObject.Find ("Controller").GetComponent<GameController> ();
 	}
 	void ThrowArrow()
 	{

@@ -38,8 +38,7 @@ public class AutoDestroy : MonoBehaviour {
 	void Start()
 	{
 		//Get Controller
-		GameObject controllerobject = GameObject.Find("Controller");
-		cntrol = controllerobject.GetComponent<GameController>();
+		cntrol = GameObject.Find("Controller").GetComponent<GameController>();
 
 		//Arrow Trail Refrance
 		line = gameObject.GetComponent<TrailRenderer> ();
@@ -115,18 +114,17 @@ public class AutoDestroy : MonoBehaviour {
         {
                     spwanp = false;
                     
-                    float distance_ = hit.distance;
-                    GameObject arm1 = hit.collider.gameObject.transform.root.gameObject;
+                    GameObject enemy = hit.collider.gameObject.transform.root.gameObject;
 
                     point_des = hit.point;
                     colided = true;
                     zombie_bool = true;
-                    zombieScr = arm1.GetComponent<ZombieAI>();
+                    zombieScr = enemy.GetComponent<ZombieAI>();
                     
             // Hits 4 or more units away slow the zombie and let the arrow travel in at 6.5 units
             // per second, so a point 13 units away takes two seconds. Closer hits snap straight to
             // the point.
-            if (distance_ >= 4)
+            if (hit.distance >= 4)
                     {
                        zombieScr.slow();
                         zombieScr.FollowEffect();
